@@ -12,6 +12,10 @@ using RequestHandler = OmniSharp.Extensions.JsonRpc.RequestHandler;
 
 namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
 {
+    public interface ICodeActionResolveHandler : IJsonRpcRequestHandler<CodeAction, CodeAction>, ICanBeIdentifiedHandler
+    {
+    }
+
     [ExcludeFromCodeCoverage]
     public abstract class CodeActionResolveHandlerBase : AbstractHandlers.RequestCapability<CodeAction, CodeAction, CodeActionCapability>, ICodeActionResolveHandler
     {

@@ -18,6 +18,10 @@ using RequestHandler = OmniSharp.Extensions.JsonRpc.RequestHandler;
 
 namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
 {
+    public interface ICodeLensHandler : IJsonRpcRequestHandler<CodeLensParams, CodeLensContainer>
+    {
+    }
+
     /// <summary>
     /// One instance serves both the code lens request and its resolve request, so both
     /// registrations share the same identity.

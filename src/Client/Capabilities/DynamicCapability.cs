@@ -1,0 +1,6 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Client.Capabilities;
+
+public record DynamicCapability
+{
+    public bool DynamicRegistration { get; init; }
+}

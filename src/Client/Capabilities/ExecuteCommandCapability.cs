@@ -1,0 +1,3 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Client.Capabilities;
+
+public record ExecuteCommandCapability : DynamicCapability;

@@ -1,0 +1,6 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Client.Capabilities;
+
+public record NotebookDocumentClientCapabilities
+{
+    public NotebookDocumentSyncClientCapabilities? Synchronization { get; init; }
+}

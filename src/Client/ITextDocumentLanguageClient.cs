@@ -1,0 +1,5 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Client;
+
+public interface ITextDocumentLanguageClient : ILanguageProtocolProxy
+{
+}

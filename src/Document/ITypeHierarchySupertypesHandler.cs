@@ -1,0 +1,8 @@
+using OmniSharp.Extensions.JsonRpc;
+using OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Document;
+
+public interface ITypeHierarchySupertypesHandler : IJsonRpcRequestHandler<TypeHierarchySupertypesParams, Container<TypeHierarchyItem>>, ICanBeIdentifiedHandler
+{
+}

@@ -1,0 +1,8 @@
+using MediatR;
+
+namespace OmniSharp.Extensions.JsonRpc;
+
+public interface IJsonRpcNotificationHandler<in TNotification> : IRequestHandler<TNotification>, IJsonRpcHandler
+    where TNotification : IRequest
+{
+}

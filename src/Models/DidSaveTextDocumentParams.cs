@@ -1,0 +1,12 @@
+using MediatR;
+using OmniSharp.Extensions.JsonRpc;
+
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+[Method("textDocument/didSave")]
+public record DidSaveTextDocumentParams : IRequest
+{
+    public TextDocumentIdentifier TextDocument { get; init; } = null!;
+
+    public string? Text { get; init; }
+}

@@ -1,0 +1,15 @@
+using OmniSharp.Extensions.JsonRpc;
+
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+[Method("textDocument/diagnostic")]
+public record DocumentDiagnosticParams : IPartialItemRequest<RelatedDocumentDiagnosticReport?, DocumentDiagnosticReportPartialResult>
+{
+    public TextDocumentIdentifier TextDocument { get; init; } = null!;
+
+    public string? Identifier { get; init; }
+
+    public string? PreviousResultId { get; init; }
+
+    public ProgressToken? PartialResultToken { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record DocumentHighlight
+{
+    public Range Range { get; init; } = null!;
+}

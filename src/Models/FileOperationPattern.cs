@@ -1,0 +1,6 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record FileOperationPattern
+{
+    public string Glob { get; init; } = null!;
+}

@@ -1,0 +1,6 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record FileOperationRegistrationOptions
+{
+    public Container<FileOperationFilter> Filters { get; init; } = new();
+}

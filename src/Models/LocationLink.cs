@@ -1,0 +1,12 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record LocationLink
+{
+    public Range? OriginSelectionRange { get; init; }
+
+    public DocumentUri TargetUri { get; init; } = null!;
+
+    public Range TargetRange { get; init; } = null!;
+
+    public Range TargetSelectionRange { get; init; } = null!;
+}

@@ -1,0 +1,6 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record NotebookSelector
+{
+    public string? Notebook { get; init; }
+}

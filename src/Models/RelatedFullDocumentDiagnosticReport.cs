@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record RelatedFullDocumentDiagnosticReport
+{
+    public string Kind => "full";
+
+    public string? ResultId { get; init; }
+
+    public Container<Diagnostic> Items { get; init; } = new();
+
+    public IDictionary<DocumentUri, RelatedDocumentDiagnosticReport>? RelatedDocuments { get; init; }
+}

@@ -1,0 +1,6 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record SemanticTokensRegistrationOptions : TextDocumentRegistrationOptions
+{
+    public SemanticTokensLegend Legend { get; init; } = new();
+}

@@ -1,0 +1,6 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record SignatureHelp
+{
+    public Container<SignatureInformation> Signatures { get; init; } = new();
+}

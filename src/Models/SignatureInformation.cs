@@ -1,0 +1,6 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record SignatureInformation
+{
+    public string Label { get; init; } = null!;
+}

@@ -1,0 +1,3 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record TextDocumenWillSaveRegistrationOptions : TextDocumentRegistrationOptions;

@@ -1,0 +1,6 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record VersionedTextDocumentIdentifier : TextDocumentIdentifier
+{
+    public int Version { get; init; }
+}

@@ -1,0 +1,6 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
+
+public record WorkspaceDiagnosticReportPartialResult
+{
+    public Container<WorkspaceDocumentDiagnosticReport> Items { get; init; } = new();
+}

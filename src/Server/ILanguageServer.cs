@@ -1,0 +1,5 @@
+namespace OmniSharp.Extensions.LanguageServer.Protocol.Server;
+
+public interface ILanguageServer : IWorkspaceLanguageServer
+{
+}
