@@ -19,7 +19,8 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol;
 /// One end of a language protocol connection, server or client: it holds the handlers registered
 /// under each method and dispatches to them what arrives, and it sends through the connection.
 /// Notifications are handled one after another in the order they arrive, each by every handler of
-/// its method; a request is answered by one handler, while others run.
+/// its method; a request is answered by one handler once the notifications before it are handled,
+/// while other requests run.
 /// </summary>
 public abstract class LanguageProtocolEndpoint : ILanguageProtocolProxy
 {
@@ -30,7 +31,7 @@ public abstract class LanguageProtocolEndpoint : ILanguageProtocolProxy
 
     protected LanguageProtocolEndpoint(Stream input, Stream output)
     {
-        _connection = new Connection(input, output, Request, Notification);
+        _connection = new Connection(input, output, OnRequest, OnNotification);
         _progressManager = new ProgressManager(this);
     }
 
@@ -112,7 +113,10 @@ public abstract class LanguageProtocolEndpoint : ILanguageProtocolProxy
         }
     }
 
-    private void Notification(string method, JToken? @params)
+    private Task<JToken?> OnRequest(string method, JToken? @params, CancellationToken cancellationToken) =>
+        _notifications.ContinueWith(_ => Request(method, @params, cancellationToken), TaskScheduler.Default).Unwrap();
+
+    private void OnNotification(string method, JToken? @params)
     {
         if (method == "$/progress")
         {

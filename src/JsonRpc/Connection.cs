@@ -12,9 +12,9 @@ namespace OmniSharp.Extensions.JsonRpc;
 
 /// <summary>
 /// One JSON-RPC 2.0 connection over an input and an output stream, each message UTF-8 JSON behind
-/// a Content-Length header. A request that arrives runs on a task of its own and is answered with
-/// its result or an error; a notification is handed on from the reading loop, in the order it
-/// arrived; a response completes the request that was sent with its id.
+/// a Content-Length header. Requests and notifications are handed on from the reading loop, in the
+/// order they arrive, so the callbacks must not block it; a request is answered with the result of
+/// its task or an error. A response completes the request that was sent with its id.
 /// </summary>
 public class Connection
 {
@@ -113,7 +113,7 @@ public class Connection
             return;
         }
 
-        _ = Task.Run(() => Answer(id, method, @params));
+        _ = Answer(id, method, @params);
     }
 
     private async Task Answer(JToken id, string method, JToken? @params)
