@@ -135,6 +135,25 @@ public class RequestTests
         Assert.Equal(3, counted);
     }
 
+    [Fact]
+    public async Task ExecuteCommand_with_one_handler_reaches_it_whatever_its_options()
+    {
+        await using var connected = new Connected();
+        var received = new TaskCompletionSource<ExecuteCommandParams>();
+        connected.Server.OnExecuteCommand(
+            request =>
+            {
+                received.SetResult(request);
+                return Task.CompletedTask;
+            }, null!
+        );
+        await connected.Start();
+
+        await connected.Client.ExecuteCommand(new ExecuteCommandParams { Command = "unlisted" });
+
+        Assert.Equal("unlisted", ( await received.Task.WaitAsync(Connected.Timeout) ).Command);
+    }
+
     private class Counts : ExecuteCommandHandlerBase<int>
     {
         public override Task<int> Handle(ExecuteCommandParams<int> request, CancellationToken cancellationToken) => Task.FromResult(request.Arguments!.Count);

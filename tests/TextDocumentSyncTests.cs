@@ -21,11 +21,11 @@ public class TextDocumentSyncTests
 
         connected.Client.DidOpenTextDocument(new DidOpenTextDocumentParams
         {
-            TextDocument = new TextDocumentItem { Uri = "file:///a.txt", LanguageId = "plaintext", Version = 1, Text = "hello" }
+            TextDocument = new TextDocumentItem { Uri = "file:///a.txt", LanguageId = "plaintext", Version = 1, Text = "2026-12-18T10:00:00Z" }
         });
 
         var opened = await received.Task.WaitAsync(Connected.Timeout);
-        Assert.Equal(new TextDocumentItem { Uri = "file:///a.txt", LanguageId = "plaintext", Version = 1, Text = "hello" }, opened.TextDocument);
+        Assert.Equal(new TextDocumentItem { Uri = "file:///a.txt", LanguageId = "plaintext", Version = 1, Text = "2026-12-18T10:00:00Z" }, opened.TextDocument);
     }
 
     [Fact]

@@ -166,7 +166,9 @@ public class Connection
             {
                 var body = new byte[length];
                 await _input.ReadExactlyAsync(body).ConfigureAwait(false);
-                return JObject.Parse(Encoding.UTF8.GetString(body));
+                // Strings stay strings: a document's text that looks like a date is not a date.
+                using var json = new JsonTextReader(new StringReader(Encoding.UTF8.GetString(body))) { DateParseHandling = DateParseHandling.None };
+                return JObject.Load(json);
             }
             var colon = line.IndexOf(':');
             if (colon > 0 && line[..colon].Trim().Equals("Content-Length", StringComparison.OrdinalIgnoreCase))

@@ -74,17 +74,16 @@ public class LanguageServer : LanguageProtocolEndpoint, ILanguageServerRegistry,
     }
 
     /// <summary>
-    /// workspace/executeCommand goes to the handler whose registration options list the command.
+    /// Of several workspace/executeCommand handlers, the one whose registration options list the
+    /// command answers.
     /// </summary>
     protected override IJsonRpcHandler Choose(string method, JToken? @params, IReadOnlyList<IJsonRpcHandler> handlers)
     {
+        if (method != "workspace/executeCommand" || handlers.Count == 1) return base.Choose(method, @params, handlers);
         var command = (string?) @params?["command"];
-        return method == "workspace/executeCommand"
-            ? handlers.FirstOrDefault(
-                handler => _registrations.GetValueOrDefault(handler)?.RegisterOptions is ExecuteCommandRegistrationOptions options
-                        && options.Commands.Contains(command)
-            ) ?? throw new JsonRpcException(JsonRpcException.InternalError, $"No handler lists the command {command}.")
-            : base.Choose(method, @params, handlers);
+        return handlers.FirstOrDefault(
+            handler => _registrations.GetValueOrDefault(handler)?.RegisterOptions is ExecuteCommandRegistrationOptions options && options.Commands.Contains(command)
+        ) ?? throw new JsonRpcException(JsonRpcException.InternalError, $"No handler lists the command {command}.");
     }
 
     private Registration? RegistrationOf(string method, IJsonRpcHandler handler)
