@@ -21,13 +21,7 @@ public static class AbstractHandlers
     {
         protected TCapability Capability { get; private set; } = default!;
 
-        protected ClientCapabilities ClientCapabilities { get; private set; } = new();
-
-        void ICapability<TCapability>.SetCapability(TCapability capability, ClientCapabilities clientCapabilities)
-        {
-            Capability = capability;
-            ClientCapabilities = clientCapabilities;
-        }
+        void ICapability<TCapability>.SetCapability(TCapability capability) => Capability = capability;
     }
 
     public abstract class Base<TRegistrationOptions, TCapability> : Base<TCapability>, IRegistration<TRegistrationOptions, TCapability>

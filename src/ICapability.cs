@@ -1,5 +1,3 @@
-using OmniSharp.Extensions.LanguageServer.Protocol.Client.Capabilities;
-
 namespace OmniSharp.Extensions.LanguageServer.Protocol;
 
 /// <summary>
@@ -7,5 +5,5 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol;
 /// </summary>
 public interface ICapability<in TCapability>
 {
-    void SetCapability(TCapability capability, ClientCapabilities clientCapabilities);
+    void SetCapability(TCapability capability);
 }

@@ -67,7 +67,7 @@ public abstract class LanguageProtocolEndpoint : ILanguageProtocolProxy
             foreach (var capability in GenericInterfaces(handler, typeof(ICapability<>)))
             {
                 capability.GetMethod(nameof(ICapability<object>.SetCapability))!
-                          .Invoke(handler, [FindCapability(capability.GetGenericArguments()[0]), capabilities]);
+                          .Invoke(handler, [FindCapability(capability.GetGenericArguments()[0])]);
             }
         }
     }
@@ -86,7 +86,7 @@ public abstract class LanguageProtocolEndpoint : ILanguageProtocolProxy
         handler.GetType().GetInterfaces().Where(type => type.IsGenericType && type.GetGenericTypeDefinition() == definition);
 
     /// <summary>
-    /// The handler that answers a request, when more than one is registered under its method.
+    /// The handler, of those registered under its method, that answers a request.
     /// </summary>
     protected virtual IJsonRpcHandler Choose(string method, JToken? @params, IReadOnlyList<IJsonRpcHandler> handlers) => handlers[0];
 

@@ -68,9 +68,9 @@ public class TextDocumentSyncTests
         connected.Server.OnDidSaveTextDocument(received.SetResult, null);
         await connected.Start();
 
-        connected.Client.DidSaveTextDocument(new DidSaveTextDocumentParams { TextDocument = Document, Text = "saved" });
+        connected.Client.DidSaveTextDocument(new DidSaveTextDocumentParams { TextDocument = Document });
 
-        Assert.Equal(new DidSaveTextDocumentParams { TextDocument = Document, Text = "saved" }, await received.Task.WaitAsync(Connected.Timeout));
+        Assert.Equal(Document, ( await received.Task.WaitAsync(Connected.Timeout) ).TextDocument);
     }
 
     [Fact]

@@ -11,7 +11,5 @@ public record CodeAction : IRequest<CodeAction>
 
     public WorkspaceEdit? Edit { get; init; }
 
-    public Command? Command { get; init; }
-
     public JToken? Data { get; init; }
 }

@@ -3,6 +3,4 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
 public record ColorPresentation
 {
     public string Label { get; init; } = null!;
-
-    public TextEdit? TextEdit { get; init; }
 }

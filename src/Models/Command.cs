@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
 
@@ -12,6 +11,4 @@ public record Command
     /// </summary>
     [JsonProperty("command")]
     public string Name { get; init; } = null!;
-
-    public JArray? Arguments { get; init; }
 }

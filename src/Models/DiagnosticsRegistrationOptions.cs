@@ -2,8 +2,6 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
 
 public record DiagnosticsRegistrationOptions : TextDocumentRegistrationOptions
 {
-    public string? Identifier { get; init; }
-
     public bool InterFileDependencies { get; init; }
 
     public bool WorkspaceDiagnostics { get; init; }

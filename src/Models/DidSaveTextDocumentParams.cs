@@ -7,6 +7,4 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
 public record DidSaveTextDocumentParams : IRequest
 {
     public TextDocumentIdentifier TextDocument { get; init; } = null!;
-
-    public string? Text { get; init; }
 }

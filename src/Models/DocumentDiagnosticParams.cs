@@ -7,9 +7,5 @@ public record DocumentDiagnosticParams : IPartialItemRequest<RelatedDocumentDiag
 {
     public TextDocumentIdentifier TextDocument { get; init; } = null!;
 
-    public string? Identifier { get; init; }
-
-    public string? PreviousResultId { get; init; }
-
     public ProgressToken? PartialResultToken { get; set; }
 }

@@ -9,6 +9,4 @@ public record DocumentSymbol
     public Range Range { get; init; } = null!;
 
     public Range SelectionRange { get; init; } = null!;
-
-    public Container<DocumentSymbol>? Children { get; init; }
 }

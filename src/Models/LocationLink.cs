@@ -2,8 +2,6 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
 
 public record LocationLink
 {
-    public Range? OriginSelectionRange { get; init; }
-
     public DocumentUri TargetUri { get; init; } = null!;
 
     public Range TargetRange { get; init; } = null!;

@@ -3,6 +3,4 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
 public record NotebookDocumentSyncOptions
 {
     public Container<NotebookSelector> NotebookSelector { get; init; } = new();
-
-    public bool? Save { get; init; }
 }

@@ -6,8 +6,6 @@ public record RelatedFullDocumentDiagnosticReport
 {
     public string Kind => "full";
 
-    public string? ResultId { get; init; }
-
     public Container<Diagnostic> Items { get; init; } = new();
 
     public IDictionary<DocumentUri, RelatedDocumentDiagnosticReport>? RelatedDocuments { get; init; }

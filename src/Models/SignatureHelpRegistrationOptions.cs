@@ -1,6 +1,3 @@
 namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
 
-public record SignatureHelpRegistrationOptions : TextDocumentRegistrationOptions
-{
-    public Container<string>? TriggerCharacters { get; init; }
-}
+public record SignatureHelpRegistrationOptions : TextDocumentRegistrationOptions;

@@ -1,6 +1,3 @@
 namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
 
-public record TextDocumentSaveRegistrationOptions : TextDocumentRegistrationOptions
-{
-    public bool? IncludeText { get; init; }
-}
+public record TextDocumentSaveRegistrationOptions : TextDocumentRegistrationOptions;

@@ -1,5 +1,3 @@
-using Newtonsoft.Json.Linq;
-
 namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
 
 public record TypeHierarchyItem
@@ -13,6 +11,4 @@ public record TypeHierarchyItem
     public Range Range { get; init; } = null!;
 
     public Range SelectionRange { get; init; } = null!;
-
-    public JToken? Data { get; init; }
 }

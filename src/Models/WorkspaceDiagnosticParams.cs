@@ -5,8 +5,6 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
 [Method("workspace/diagnostic")]
 public record WorkspaceDiagnosticParams : IPartialItemRequest<WorkspaceDiagnosticReport, WorkspaceDiagnosticReportPartialResult>
 {
-    public string? Identifier { get; init; }
-
     public Container<PreviousResultId> PreviousResultIds { get; init; } = new();
 
     public ProgressToken? PartialResultToken { get; set; }
