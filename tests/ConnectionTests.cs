@@ -63,6 +63,29 @@ public class ConnectionTests
     }
 
     [Fact]
+    public async Task When_the_input_ends_the_server_stops_and_a_pending_request_fails()
+    {
+        var connected = new Connected();
+        var started = new TaskCompletionSource();
+        connected.Server.OnSignatureHelp(
+            async (_, cancellationToken) =>
+            {
+                started.SetResult();
+                await Task.Delay(Timeout.Infinite, cancellationToken);
+                return null;
+            }, null
+        );
+        await connected.Start();
+
+        var request = connected.Client.RequestSignatureHelp(Help);
+        await started.Task.WaitAsync(Connected.Timeout);
+        await connected.DisposeAsync();
+
+        await Assert.ThrowsAsync<EndOfStreamException>(() => request);
+        await connected.Serving.WaitAsync(Connected.Timeout);
+    }
+
+    [Fact]
     public async Task Notifications_are_handled_in_order_and_before_the_requests_after_them()
     {
         await using var connected = new Connected();

@@ -111,6 +111,19 @@ public class PartialResultTests
     }
 
     [Fact]
+    public async Task SemanticTokensFull_answered_whole_is_also_observed_as_one_value()
+    {
+        await using var connected = new Connected();
+        connected.Server.OnSemanticTokensFull(_ => Task.FromResult(new SemanticTokens { ResultId = "1", Data = [0, 0, 4, 1, 0] }), null!);
+        await connected.Start();
+
+        var (partials, tokens) = await Follow(connected.Client.RequestSemanticTokensFull(new SemanticTokensParams { TextDocument = Document }));
+
+        Assert.Equal([0, 0, 4, 1, 0], Assert.Single(partials).Data);
+        Assert.Equal("1", tokens.ResultId);
+    }
+
+    [Fact]
     public async Task SemanticTokensDelta_streams_its_edits()
     {
         await using var connected = new Connected();

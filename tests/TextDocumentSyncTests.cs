@@ -39,12 +39,12 @@ public class TextDocumentSyncTests
         connected.Client.DidChangeTextDocument(new DidChangeTextDocumentParams
         {
             TextDocument = new VersionedTextDocumentIdentifier { Uri = "file:///a.txt", Version = 2 },
-            ContentChanges = new(new TextDocumentContentChangeEvent { Text = "hello, world" })
+            ContentChanges = new(new TextDocumentContentChangeEvent { Text = "grüße, 世界 ✓" })
         });
 
         var changed = await received.Task.WaitAsync(Connected.Timeout);
         Assert.Equal(2, changed.TextDocument.Version);
-        Assert.Equal("hello, world", Assert.Single(changed.ContentChanges).Text);
+        Assert.Equal("grüße, 世界 ✓", Assert.Single(changed.ContentChanges).Text);
     }
 
     [Fact]
