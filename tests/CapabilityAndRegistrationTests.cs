@@ -10,7 +10,7 @@ using Xunit;
 namespace LanguageProtocol.Tests;
 
 /// <summary>
-/// Jobs 37 and 38: handlers receive the capabilities the client sent, and the client receives the
+/// Handlers receive the capabilities the client sent, and the client receives the
 /// registration options computed from them.
 /// </summary>
 public class CapabilityAndRegistrationTests

@@ -6,8 +6,8 @@ using Xunit;
 namespace LanguageProtocol.Tests;
 
 /// <summary>
-/// The rules of the connection that every job rests on: errors, cancellation and the order of
-/// notifications.
+/// The rules of the connection that every request and notification rests on: errors,
+/// cancellation and the order of notifications.
 /// </summary>
 public class ConnectionTests
 {
@@ -21,7 +21,7 @@ public class ConnectionTests
 
         var error = await Assert.ThrowsAsync<JsonRpcException>(() => connected.Client.RequestSignatureHelp(Help));
 
-        Assert.Equal(-32601, error.Code);
+        Assert.Equal(JsonRpcException.MethodNotFound, error.Code);
     }
 
     [Fact]
@@ -33,7 +33,7 @@ public class ConnectionTests
 
         var error = await Assert.ThrowsAsync<JsonRpcException>(() => connected.Client.RequestSignatureHelp(Help));
 
-        Assert.Equal((-32603, "no signature here"), (error.Code, error.Message));
+        Assert.Equal((JsonRpcException.InternalError, "no signature here"), (error.Code, error.Message));
     }
 
     [Fact]

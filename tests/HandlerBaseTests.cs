@@ -9,7 +9,7 @@ using Range = OmniSharp.Extensions.LanguageServer.Protocol.Models.Range;
 namespace LanguageProtocol.Tests;
 
 /// <summary>
-/// Jobs 31 and 32: one handler instance serves a request and its resolve, and the typed data it put
+/// One handler instance serves a request and its resolve, and the typed data it put
 /// on an item comes back typed on resolve.
 /// </summary>
 public class HandlerBaseTests

@@ -5,7 +5,7 @@ using Xunit;
 namespace LanguageProtocol.Tests;
 
 /// <summary>
-/// Jobs 6 to 9: the client's notebook notifications reach the server's handlers.
+/// The client's notebook notifications reach the server's handlers.
 /// </summary>
 public class NotebookDocumentSyncTests
 {

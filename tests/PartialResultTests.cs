@@ -11,7 +11,7 @@ using Range = OmniSharp.Extensions.LanguageServer.Protocol.Models.Range;
 namespace LanguageProtocol.Tests;
 
 /// <summary>
-/// Jobs 23 to 30: what an Observe… handler pushes reaches the client as partial values over
+/// What an Observe… handler pushes reaches the client as partial values over
 /// $/progress, and the awaited result is built from them.
 /// </summary>
 public class PartialResultTests

@@ -5,7 +5,7 @@ using Xunit;
 namespace LanguageProtocol.Tests;
 
 /// <summary>
-/// Jobs 33 to 36: the server's refresh notifications reach the client's handlers.
+/// The server's refresh notifications reach the client's handlers.
 /// </summary>
 public class RefreshTests
 {

@@ -10,7 +10,7 @@ using Range = OmniSharp.Extensions.LanguageServer.Protocol.Models.Range;
 namespace LanguageProtocol.Tests;
 
 /// <summary>
-/// Jobs 14 to 22: the client's requests are answered by the server's handlers.
+/// The client's requests are answered by the server's handlers.
 /// </summary>
 public class RequestTests
 {

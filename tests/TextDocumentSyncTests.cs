@@ -5,7 +5,7 @@ using Xunit;
 namespace LanguageProtocol.Tests;
 
 /// <summary>
-/// Jobs 1 to 5: the client's text document notifications reach the server's handlers.
+/// The client's text document notifications reach the server's handlers.
 /// </summary>
 public class TextDocumentSyncTests
 {
@@ -83,7 +83,6 @@ public class TextDocumentSyncTests
 
         connected.Client.SendWillSaveTextDocument(new WillSaveTextDocumentParams { TextDocument = Document, Reason = TextDocumentSaveReason.AfterDelay });
 
-        var willSave = new WillSaveTextDocumentParams { TextDocument = Document, Reason = TextDocumentSaveReason.AfterDelay };
-        Assert.Equal(willSave, await received.Task.WaitAsync(Connected.Timeout));
+        Assert.Equal(new WillSaveTextDocumentParams { TextDocument = Document, Reason = TextDocumentSaveReason.AfterDelay }, await received.Task.WaitAsync(Connected.Timeout));
     }
 }

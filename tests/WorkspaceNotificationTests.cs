@@ -6,7 +6,7 @@ using Xunit;
 namespace LanguageProtocol.Tests;
 
 /// <summary>
-/// Jobs 10 to 13: the client's workspace notifications reach the server's handlers.
+/// The client's workspace notifications reach the server's handlers.
 /// </summary>
 public class WorkspaceNotificationTests
 {
