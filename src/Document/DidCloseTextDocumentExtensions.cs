@@ -34,8 +34,7 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         );
 
         /// <summary>
-        /// Asynchronous close handler without a token. The adapter's type argument is inferred from
-        /// the delegate here rather than stated.
+        /// Asynchronous close handler without a token.
         /// </summary>
         public static ILanguageServerRegistry OnDidCloseTextDocument(
             this ILanguageServerRegistry registry,

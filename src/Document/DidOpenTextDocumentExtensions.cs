@@ -35,9 +35,7 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         );
 
         /// <summary>
-        /// Asynchronous form without a token. It calls Adapt with the type argument inferred rather
-        /// than written out, unlike the other overloads; both resolve to the same adapter for this
-        /// parameter type.
+        /// Asynchronous form without a token.
         /// </summary>
         public static ILanguageServerRegistry OnDidOpenTextDocument(
             this ILanguageServerRegistry registry,

@@ -16,7 +16,7 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
     public static class DocumentOnTypeFormattingExtensions
     {
         /// <summary>
-        /// Registers the handler for <see cref="DocumentOnTypeFormattingHandler"/> requests.
+        /// Registers the handler for <see cref="DocumentOnTypeFormattingParams"/> requests.
         /// </summary>
         /// <param name="registry"></param>
         /// <param name="handler"></param>
@@ -29,7 +29,7 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
             );
 
         /// <summary>
-        /// Registers the handler for <see cref="DocumentOnTypeFormattingHandler"/> requests.
+        /// Registers the handler for <see cref="DocumentOnTypeFormattingParams"/> requests.
         /// </summary>
         /// <param name="registry"></param>
         /// <param name="handler"></param>
@@ -42,7 +42,7 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
             );
 
         /// <summary>
-        /// Registers the handler for <see cref="DocumentOnTypeFormattingHandler"/> requests.
+        /// Registers the handler for <see cref="DocumentOnTypeFormattingParams"/> requests.
         /// </summary>
         /// <param name="registry"></param>
         /// <param name="handler"></param>

@@ -15,7 +15,7 @@ using System.Collections.Generic;
 namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
 {
     /// <summary>
-    /// A base class that should be used for implementing TypeHierarchySupertypeseHandler.
+    /// A base class that should be used for implementing <see cref="ITypeHierarchySupertypesHandler"/>.
     /// </summary>
     [ExcludeFromCodeCoverage]
     public abstract class TypeHierarchySupertypesHandlerBase : AbstractHandlers.RequestCapability<TypeHierarchySupertypesParams, Container<TypeHierarchyItem>, TypeHierarchyCapability>, ITypeHierarchySupertypesHandler
@@ -43,7 +43,7 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
     }
 
     /// <summary>
-    /// A base class that should be used for implementing TypeHierarchySupertypeseHandler with partial results.
+    /// A base class that should be used for implementing <see cref="ITypeHierarchySupertypesHandler"/> with partial results.
     /// </summary>
     [ExcludeFromCodeCoverage]
     public abstract class TypeHierarchySupertypesPartialHandlerBase : AbstractHandlers.PartialResultsCapability<TypeHierarchySupertypesParams, Container<TypeHierarchyItem>, TypeHierarchyItem, TypeHierarchyCapability>, ITypeHierarchySupertypesHandler

@@ -7,8 +7,7 @@ using System.Linq;
 namespace OmniSharp.Extensions.LanguageServer.Protocol.Models;
 
 /// <summary>
-/// Typed collection of document highlights; the file name differs from the class name, which is the
-/// name callers use.
+/// Typed collection of document highlights.
 /// </summary>
 [ExcludeFromCodeCoverage]
 public class DocumentHighlightContainer : ContainerBase<DocumentHighlight>
