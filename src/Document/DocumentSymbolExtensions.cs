@@ -121,11 +121,9 @@ public static class DocumentSymbolExtensions
         CancellationToken cancellationToken = default
     )
     {
-        // The cast throws InvalidCastException when the client object does not also implement
-        // ILanguageProtocolProxy. SymbolInformationOrDocumentSymbolContainer.From is passed so
-        // that streamed parts can be turned into the same container type a whole response carries.
-        var observable = ( (ILanguageProtocolProxy) mediator ).ProgressManager.MonitorUntil(request, SymbolInformationOrDocumentSymbolContainer.From, cancellationToken);
-        return observable;
+        // SymbolInformationOrDocumentSymbolContainer.From is passed so that streamed parts can be
+        // turned into the same container type a whole response carries.
+        return mediator.ProgressManager.MonitorUntil(request, SymbolInformationOrDocumentSymbolContainer.From, cancellationToken);
     }
 
     /// <summary>
@@ -138,7 +136,6 @@ public static class DocumentSymbolExtensions
         CancellationToken cancellationToken = default
     )
     {
-        var observable = ( (ILanguageProtocolProxy) mediator ).ProgressManager.MonitorUntil(request, SymbolInformationOrDocumentSymbolContainer.From, cancellationToken);
-        return observable;
+        return mediator.ProgressManager.MonitorUntil(request, SymbolInformationOrDocumentSymbolContainer.From, cancellationToken);
     }
 }

@@ -73,12 +73,8 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
             ResolveCodeAction(this ITextDocumentLanguageClient mediator, CodeAction request, CancellationToken cancellationToken = default)
             => mediator.SendRequest(request, cancellationToken);
 
-        /// <summary>
-        /// Routes the request through IResponseRouter by casting the client; a client object that
-        /// does not implement IResponseRouter throws InvalidCastException here.
-        /// </summary>
         public static Task<CodeAction>
             ResolveCodeAction(this ILanguageClient mediator, CodeAction request, CancellationToken cancellationToken = default)
-            => ((IResponseRouter) mediator).SendRequest(request, cancellationToken);
+            => mediator.SendRequest(request, cancellationToken);
     }
 }

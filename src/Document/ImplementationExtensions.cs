@@ -150,11 +150,9 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
             CancellationToken cancellationToken = default
         )
         {
-            // The cast assumes every client mediator also implements ILanguageProtocolProxy; a
-            // mediator that does not throws InvalidCastException here rather than returning an
-            // observable. Partial results are wrapped into a LocationOrLocationLinks, and
+            // Partial results are wrapped into a LocationOrLocationLinks, and
             // MonitorUntil completes when the final response arrives.
-            return ((ILanguageProtocolProxy) mediator).ProgressManager
+            return mediator.ProgressManager
                .MonitorUntil<LocationOrLocationLinks, LocationOrLocationLink>(
                     request, value => new LocationOrLocationLinks(value), cancellationToken
                 );
@@ -166,9 +164,9 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
             CancellationToken cancellationToken = default
         )
         {
-            // Same cast and monitoring as the ITextDocumentLanguageClient overload, so both client
+            // Same monitoring as the ITextDocumentLanguageClient overload, so both client
             // surfaces follow partial results identically; keep the two in step.
-            return ((ILanguageProtocolProxy) mediator).ProgressManager
+            return mediator.ProgressManager
                .MonitorUntil<LocationOrLocationLinks, LocationOrLocationLink>(
                     request, value => new LocationOrLocationLinks(value), cancellationToken
                 );

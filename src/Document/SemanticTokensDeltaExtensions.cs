@@ -132,23 +132,21 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         );
 
         /// <summary>
-        /// The cast throws InvalidCastException if the client does not also implement
-        /// ILanguageProtocolProxy. The two From converters passed here produce the typed final
+        /// The two From converters passed here produce the typed final
         /// result and the typed partial results the caller observes.
         /// </summary>
         public static IRequestProgressObservable<SemanticTokensFullOrDeltaPartialResult?, SemanticTokensFullOrDelta?> RequestSemanticTokensDelta(
             this ITextDocumentLanguageClient mediator, SemanticTokensDeltaParams request, CancellationToken cancellationToken = default
-        ) => ((ILanguageProtocolProxy) mediator).ProgressManager.MonitorUntil(
+        ) => mediator.ProgressManager.MonitorUntil(
             request, SemanticTokensFullOrDelta.From, SemanticTokensFullOrDeltaPartialResult.From, cancellationToken
         );
 
         /// <summary>
-        /// Same as the text-document client overload, for the full language client; the same cast
-        /// rule applies.
+        /// Same as the text-document client overload, for the full language client.
         /// </summary>
         public static IRequestProgressObservable<SemanticTokensFullOrDeltaPartialResult?, SemanticTokensFullOrDelta?> RequestSemanticTokensDelta(
             this ILanguageClient mediator, SemanticTokensDeltaParams request, CancellationToken cancellationToken = default
-        ) => ((ILanguageProtocolProxy) mediator).ProgressManager.MonitorUntil(
+        ) => mediator.ProgressManager.MonitorUntil(
             request, SemanticTokensFullOrDelta.From, SemanticTokensFullOrDeltaPartialResult.From, cancellationToken
         );
     }

@@ -131,8 +131,7 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         );
 
         /// <summary>
-        /// Client side: the cast assumes the mediator also implements ILanguageProtocolProxy, and
-        /// it throws InvalidCastException if it does not. MonitorUntil follows partial results
+        /// Client side: MonitorUntil follows partial results
         /// until the final response arrives. The first lambda builds the final SemanticTokens from
         /// a value, and the second wraps each streamed value as a SemanticTokensPartialResult.
         /// </summary>
@@ -140,16 +139,15 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
             this ITextDocumentLanguageClient mediator,
             SemanticTokensParams request,
             CancellationToken cancellationToken = default
-        ) => ( (ILanguageProtocolProxy) mediator ).ProgressManager.MonitorUntil(request, value => new SemanticTokens(value), value => new SemanticTokensPartialResult(value), cancellationToken);
+        ) => mediator.ProgressManager.MonitorUntil(request, value => new SemanticTokens(value), value => new SemanticTokensPartialResult(value), cancellationToken);
 
         /// <summary>
-        /// Same as the overload above for a general ILanguageClient, with the same cast
-        /// requirement.
+        /// Same as the overload above for a general ILanguageClient.
         /// </summary>
         public static IRequestProgressObservable<SemanticTokensPartialResult, SemanticTokens> RequestSemanticTokensFull(
             this ILanguageClient mediator,
             SemanticTokensParams request,
             CancellationToken cancellationToken = default
-        ) => ( (ILanguageProtocolProxy) mediator ).ProgressManager.MonitorUntil(request, value => new SemanticTokens(value), value => new SemanticTokensPartialResult(value), cancellationToken);
+        ) => mediator.ProgressManager.MonitorUntil(request, value => new SemanticTokens(value), value => new SemanticTokensPartialResult(value), cancellationToken);
     }
 }
