@@ -56,10 +56,10 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
             // comes from the service provider that builds the handler, at the time it is built.
             // The Request overloads above need no service and pass a ready instance.
             return registry.AddHandler(
-                TextDocumentNames.DocumentColor, _ => new LanguageProtocolDelegatingHandlers.PartialResults<DocumentColorParams, Container<ColorInformation>, ColorInformation, DocumentColorRegistrationOptions, ColorProviderCapability>(
+                TextDocumentNames.DocumentColor, services => new LanguageProtocolDelegatingHandlers.PartialResults<DocumentColorParams, Container<ColorInformation>, ColorInformation, DocumentColorRegistrationOptions, ColorProviderCapability>(
                     PartialAdapter<ColorProviderCapability>.Adapt(handler),
                     RegistrationAdapter<ColorProviderCapability>.Adapt(registrationOptions),
-                    _.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     Container<ColorInformation>.From
                 )
             );
@@ -71,10 +71,10 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         public static ILanguageServerRegistry ObserveDocumentColor(this ILanguageServerRegistry registry, Action<DocumentColorParams, IObserver<IEnumerable<ColorInformation>>, CancellationToken> handler, RegistrationOptionsDelegate<DocumentColorRegistrationOptions, ColorProviderCapability> registrationOptions)
         {
             return registry.AddHandler(
-                TextDocumentNames.DocumentColor, _ => new LanguageProtocolDelegatingHandlers.PartialResults<DocumentColorParams, Container<ColorInformation>, ColorInformation, DocumentColorRegistrationOptions, ColorProviderCapability>(
+                TextDocumentNames.DocumentColor, services => new LanguageProtocolDelegatingHandlers.PartialResults<DocumentColorParams, Container<ColorInformation>, ColorInformation, DocumentColorRegistrationOptions, ColorProviderCapability>(
                     PartialAdapter<ColorProviderCapability>.Adapt(handler),
                     RegistrationAdapter<ColorProviderCapability>.Adapt(registrationOptions),
-                    _.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     Container<ColorInformation>.From
                 )
             );
@@ -87,10 +87,10 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         public static ILanguageServerRegistry ObserveDocumentColor(this ILanguageServerRegistry registry, Action<DocumentColorParams, IObserver<IEnumerable<ColorInformation>>, ColorProviderCapability, CancellationToken> handler, RegistrationOptionsDelegate<DocumentColorRegistrationOptions, ColorProviderCapability> registrationOptions)
         {
             return registry.AddHandler(
-                TextDocumentNames.DocumentColor, _ => new LanguageProtocolDelegatingHandlers.PartialResults<DocumentColorParams, Container<ColorInformation>, ColorInformation, DocumentColorRegistrationOptions, ColorProviderCapability>(
+                TextDocumentNames.DocumentColor, services => new LanguageProtocolDelegatingHandlers.PartialResults<DocumentColorParams, Container<ColorInformation>, ColorInformation, DocumentColorRegistrationOptions, ColorProviderCapability>(
                     PartialAdapter<ColorProviderCapability>.Adapt(handler),
                     RegistrationAdapter<ColorProviderCapability>.Adapt(registrationOptions),
-                    _.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     Container<ColorInformation>.From
                 )
             );

@@ -104,7 +104,7 @@ public static class DocumentDiagnosticExtensions
         (
             "textDocument/diagnostic",
             new JsonRpcHandlerFactory(
-                a => new LanguageProtocolDelegatingHandlers.PartialResultWithInitialValue<
+                services => new LanguageProtocolDelegatingHandlers.PartialResultWithInitialValue<
                     DocumentDiagnosticParams,
                     RelatedDocumentDiagnosticReport,
                     DocumentDiagnosticReportPartialResult,
@@ -113,7 +113,7 @@ public static class DocumentDiagnosticExtensions
                     HandlerAdapter<DiagnosticClientCapabilities>.Adapt(initialHandler),
                     PartialAdapter<DiagnosticClientCapabilities>.Adapt(handler),
                     RegistrationAdapter<DiagnosticClientCapabilities>.Adapt(registrationOptions),
-                    a.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     RelatedDocumentDiagnosticReport.From
                 )
             )
@@ -132,7 +132,7 @@ public static class DocumentDiagnosticExtensions
         (
             "textDocument/diagnostic",
             new JsonRpcHandlerFactory(
-                a => new LanguageProtocolDelegatingHandlers.PartialResultWithInitialValue<
+                services => new LanguageProtocolDelegatingHandlers.PartialResultWithInitialValue<
                     DocumentDiagnosticParams,
                     RelatedDocumentDiagnosticReport,
                     DocumentDiagnosticReportPartialResult,
@@ -141,7 +141,7 @@ public static class DocumentDiagnosticExtensions
                     HandlerAdapter<DiagnosticClientCapabilities>.Adapt(initialHandler),
                     PartialAdapter<DiagnosticClientCapabilities>.Adapt(handler),
                     RegistrationAdapter<DiagnosticClientCapabilities>.Adapt(registrationOptions),
-                    a.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     RelatedDocumentDiagnosticReport.From
                 )
             )
@@ -161,7 +161,7 @@ public static class DocumentDiagnosticExtensions
         (
             "textDocument/diagnostic",
             new JsonRpcHandlerFactory(
-                a => new LanguageProtocolDelegatingHandlers.PartialResultWithInitialValue<
+                services => new LanguageProtocolDelegatingHandlers.PartialResultWithInitialValue<
                     DocumentDiagnosticParams,
                     RelatedDocumentDiagnosticReport,
                     DocumentDiagnosticReportPartialResult,
@@ -170,7 +170,7 @@ public static class DocumentDiagnosticExtensions
                     HandlerAdapter<DiagnosticClientCapabilities>.Adapt(initialHandler),
                     PartialAdapter<DiagnosticClientCapabilities>.Adapt(handler),
                     RegistrationAdapter<DiagnosticClientCapabilities>.Adapt(registrationOptions),
-                    a.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     RelatedDocumentDiagnosticReport.From
                 )
             )

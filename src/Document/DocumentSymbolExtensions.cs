@@ -68,13 +68,13 @@ public static class DocumentSymbolExtensions
         Action<DocumentSymbolParams, IObserver<IEnumerable<SymbolInformationOrDocumentSymbol>>> handler,
         RegistrationOptionsDelegate<DocumentSymbolRegistrationOptions, DocumentSymbolCapability>? registrationOptions
     ) => registry.AddHandler(
-        "textDocument/documentSymbol", a => new LanguageProtocolDelegatingHandlers.PartialResults<
+        "textDocument/documentSymbol", services => new LanguageProtocolDelegatingHandlers.PartialResults<
             DocumentSymbolParams, SymbolInformationOrDocumentSymbolContainer, SymbolInformationOrDocumentSymbol,
             DocumentSymbolRegistrationOptions,
             DocumentSymbolCapability>(
             PartialAdapter<DocumentSymbolCapability>.Adapt(handler),
             RegistrationAdapter<DocumentSymbolCapability>.Adapt(registrationOptions),
-            a.GetService<IProgressManager>(),
+            services.GetService<IProgressManager>(),
             SymbolInformationOrDocumentSymbolContainer.From
         )
     );
@@ -84,13 +84,13 @@ public static class DocumentSymbolExtensions
         Action<DocumentSymbolParams, IObserver<IEnumerable<SymbolInformationOrDocumentSymbol>>, CancellationToken> handler,
         RegistrationOptionsDelegate<DocumentSymbolRegistrationOptions, DocumentSymbolCapability>? registrationOptions
     ) => registry.AddHandler(
-        "textDocument/documentSymbol", a => new LanguageProtocolDelegatingHandlers.PartialResults<
+        "textDocument/documentSymbol", services => new LanguageProtocolDelegatingHandlers.PartialResults<
             DocumentSymbolParams, SymbolInformationOrDocumentSymbolContainer, SymbolInformationOrDocumentSymbol,
             DocumentSymbolRegistrationOptions,
             DocumentSymbolCapability>(
             PartialAdapter<DocumentSymbolCapability>.Adapt(handler),
             RegistrationAdapter<DocumentSymbolCapability>.Adapt(registrationOptions),
-            a.GetService<IProgressManager>(),
+            services.GetService<IProgressManager>(),
             SymbolInformationOrDocumentSymbolContainer.From
         )
     );
@@ -100,13 +100,13 @@ public static class DocumentSymbolExtensions
         Action<DocumentSymbolParams, IObserver<IEnumerable<SymbolInformationOrDocumentSymbol>>, DocumentSymbolCapability, CancellationToken> handler,
         RegistrationOptionsDelegate<DocumentSymbolRegistrationOptions, DocumentSymbolCapability>? registrationOptions
     ) => registry.AddHandler(
-        "textDocument/documentSymbol", a => new LanguageProtocolDelegatingHandlers.PartialResults<
+        "textDocument/documentSymbol", services => new LanguageProtocolDelegatingHandlers.PartialResults<
             DocumentSymbolParams, SymbolInformationOrDocumentSymbolContainer, SymbolInformationOrDocumentSymbol,
             DocumentSymbolRegistrationOptions,
             DocumentSymbolCapability>(
             PartialAdapter<DocumentSymbolCapability>.Adapt(handler),
             RegistrationAdapter<DocumentSymbolCapability>.Adapt(registrationOptions),
-            a.GetService<IProgressManager>(),
+            services.GetService<IProgressManager>(),
             SymbolInformationOrDocumentSymbolContainer.From
         )
     );

@@ -83,11 +83,11 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         ) => registry.AddHandler(
             "textDocument/implementation",
             new JsonRpcHandlerFactory(
-                a => new LanguageProtocolDelegatingHandlers.PartialResults<ImplementationParams, LocationOrLocationLinks, LocationOrLocationLink,
+                services => new LanguageProtocolDelegatingHandlers.PartialResults<ImplementationParams, LocationOrLocationLinks, LocationOrLocationLink,
                     ImplementationRegistrationOptions, ImplementationCapability>(
                     PartialAdapter<ImplementationCapability>.Adapt<ImplementationParams, LocationOrLocationLink>(handler),
                     RegistrationAdapter<ImplementationCapability>.Adapt<ImplementationRegistrationOptions>(registrationOptions),
-                    a.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     LocationOrLocationLinks.From
                 )
             ),
@@ -105,11 +105,11 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         ) => registry.AddHandler(
             "textDocument/implementation",
             new JsonRpcHandlerFactory(
-                a => new LanguageProtocolDelegatingHandlers.PartialResults<ImplementationParams, LocationOrLocationLinks, LocationOrLocationLink,
+                services => new LanguageProtocolDelegatingHandlers.PartialResults<ImplementationParams, LocationOrLocationLinks, LocationOrLocationLink,
                     ImplementationRegistrationOptions, ImplementationCapability>(
                     PartialAdapter<ImplementationCapability>.Adapt<ImplementationParams, LocationOrLocationLink>(handler),
                     RegistrationAdapter<ImplementationCapability>.Adapt<ImplementationRegistrationOptions>(registrationOptions),
-                    a.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     LocationOrLocationLinks.From
                 )
             ),
@@ -129,11 +129,11 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         ) => registry.AddHandler(
             "textDocument/implementation",
             new JsonRpcHandlerFactory(
-                a => new LanguageProtocolDelegatingHandlers.PartialResults<ImplementationParams, LocationOrLocationLinks, LocationOrLocationLink,
+                services => new LanguageProtocolDelegatingHandlers.PartialResults<ImplementationParams, LocationOrLocationLinks, LocationOrLocationLink,
                     ImplementationRegistrationOptions, ImplementationCapability>(
                     PartialAdapter<ImplementationCapability>.Adapt<ImplementationParams, LocationOrLocationLink>(handler),
                     RegistrationAdapter<ImplementationCapability>.Adapt<ImplementationRegistrationOptions>(registrationOptions),
-                    a.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     LocationOrLocationLinks.From
                 )
             ),

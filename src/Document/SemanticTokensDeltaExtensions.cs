@@ -79,11 +79,11 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         ) => registry.AddHandler(
             "textDocument/semanticTokens/full/delta",
             new JsonRpcHandlerFactory(
-                a => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensDeltaParams, SemanticTokensFullOrDelta, SemanticTokensFullOrDeltaPartialResult,
+                services => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensDeltaParams, SemanticTokensFullOrDelta, SemanticTokensFullOrDeltaPartialResult,
                     SemanticTokensRegistrationOptions, SemanticTokensCapability>(
                     PartialAdapter<SemanticTokensCapability>.Adapt<SemanticTokensDeltaParams, SemanticTokensFullOrDeltaPartialResult>(handler),
                     RegistrationAdapter<SemanticTokensCapability>.Adapt<SemanticTokensRegistrationOptions>(registrationOptions),
-                    a.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     SemanticTokensFullOrDelta.From
                 )
             )
@@ -100,11 +100,11 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         ) => registry.AddHandler(
             "textDocument/semanticTokens/full/delta",
             new JsonRpcHandlerFactory(
-                a => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensDeltaParams, SemanticTokensFullOrDelta, SemanticTokensFullOrDeltaPartialResult,
+                services => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensDeltaParams, SemanticTokensFullOrDelta, SemanticTokensFullOrDeltaPartialResult,
                     SemanticTokensRegistrationOptions, SemanticTokensCapability>(
                     PartialAdapter<SemanticTokensCapability>.Adapt<SemanticTokensDeltaParams, SemanticTokensFullOrDeltaPartialResult>(handler),
                     RegistrationAdapter<SemanticTokensCapability>.Adapt<SemanticTokensRegistrationOptions>(registrationOptions),
-                    a.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     SemanticTokensFullOrDelta.From
                 )
             )
@@ -121,11 +121,11 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
         ) => registry.AddHandler(
             "textDocument/semanticTokens/full/delta",
             new JsonRpcHandlerFactory(
-                a => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensDeltaParams, SemanticTokensFullOrDelta, SemanticTokensFullOrDeltaPartialResult,
+                services => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensDeltaParams, SemanticTokensFullOrDelta, SemanticTokensFullOrDeltaPartialResult,
                     SemanticTokensRegistrationOptions, SemanticTokensCapability>(
                     PartialAdapter<SemanticTokensCapability>.Adapt<SemanticTokensDeltaParams, SemanticTokensFullOrDeltaPartialResult>(handler),
                     RegistrationAdapter<SemanticTokensCapability>.Adapt<SemanticTokensRegistrationOptions>(registrationOptions),
-                    a.GetService<IProgressManager>(),
+                    services.GetService<IProgressManager>(),
                     SemanticTokensFullOrDelta.From
                 )
             )

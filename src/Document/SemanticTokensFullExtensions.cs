@@ -86,10 +86,10 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
             RegistrationOptionsDelegate<SemanticTokensRegistrationOptions, SemanticTokensCapability> registrationOptions
         ) => registry.AddHandler(
             TextDocumentNames.SemanticTokensFull,
-            a => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensParams, SemanticTokens, SemanticTokensPartialResult, SemanticTokensRegistrationOptions, SemanticTokensCapability>(
+            services => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensParams, SemanticTokens, SemanticTokensPartialResult, SemanticTokensRegistrationOptions, SemanticTokensCapability>(
                 PartialAdapter<SemanticTokensCapability>.Adapt<SemanticTokensParams, SemanticTokensPartialResult>(handler),
                 RegistrationAdapter<SemanticTokensCapability>.Adapt(registrationOptions),
-                a.GetService<IProgressManager>(),
+                services.GetService<IProgressManager>(),
                 SemanticTokens.From
             )
         );
@@ -104,10 +104,10 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
             RegistrationOptionsDelegate<SemanticTokensRegistrationOptions, SemanticTokensCapability> registrationOptions
         ) => registry.AddHandler(
             TextDocumentNames.SemanticTokensFull,
-            a => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensParams, SemanticTokens, SemanticTokensPartialResult, SemanticTokensRegistrationOptions, SemanticTokensCapability>(
+            services => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensParams, SemanticTokens, SemanticTokensPartialResult, SemanticTokensRegistrationOptions, SemanticTokensCapability>(
                 PartialAdapter<SemanticTokensCapability>.Adapt<SemanticTokensParams, SemanticTokensPartialResult>(handler),
                 RegistrationAdapter<SemanticTokensCapability>.Adapt(registrationOptions),
-                a.GetService<IProgressManager>(),
+                services.GetService<IProgressManager>(),
                 SemanticTokens.From
             )
         );
@@ -122,10 +122,10 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
             RegistrationOptionsDelegate<SemanticTokensRegistrationOptions, SemanticTokensCapability> registrationOptions
         ) => registry.AddHandler(
             TextDocumentNames.SemanticTokensFull,
-            a => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensParams, SemanticTokens, SemanticTokensPartialResult, SemanticTokensRegistrationOptions, SemanticTokensCapability>(
+            services => new LanguageProtocolDelegatingHandlers.PartialResult<SemanticTokensParams, SemanticTokens, SemanticTokensPartialResult, SemanticTokensRegistrationOptions, SemanticTokensCapability>(
                 PartialAdapter<SemanticTokensCapability>.Adapt<SemanticTokensParams, SemanticTokensPartialResult>(handler),
                 RegistrationAdapter<SemanticTokensCapability>.Adapt(registrationOptions),
-                a.GetService<IProgressManager>(),
+                services.GetService<IProgressManager>(),
                 SemanticTokens.From
             )
         );

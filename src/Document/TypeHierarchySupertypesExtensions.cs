@@ -121,9 +121,9 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
                    .AddHandler(
                         "typeHierarchy/supertypes",
                         new JsonRpcHandlerFactory(
-                            a => new LanguageProtocolDelegatingHandlers.PartialResults<TypeHierarchySupertypesParams, Container<TypeHierarchyItem>, TypeHierarchyItem>(
+                            services => new LanguageProtocolDelegatingHandlers.PartialResults<TypeHierarchySupertypesParams, Container<TypeHierarchyItem>, TypeHierarchyItem>(
                                 PartialAdapter.Adapt<TypeHierarchySupertypesParams, TypeHierarchyItem>(handler),
-                                a.GetService<IProgressManager>(),
+                                services.GetService<IProgressManager>(),
                                 from => Container<TypeHierarchyItem>.From(from)
                             )
                         )
@@ -137,9 +137,9 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
                    .AddHandler(
                         "typeHierarchy/supertypes",
                         new JsonRpcHandlerFactory(
-                            a => new LanguageProtocolDelegatingHandlers.PartialResults<TypeHierarchySupertypesParams, Container<TypeHierarchyItem>, TypeHierarchyItem>(
+                            services => new LanguageProtocolDelegatingHandlers.PartialResults<TypeHierarchySupertypesParams, Container<TypeHierarchyItem>, TypeHierarchyItem>(
                                 PartialAdapter.Adapt<TypeHierarchySupertypesParams, TypeHierarchyItem>(handler),
-                                a.GetService<IProgressManager>(),
+                                services.GetService<IProgressManager>(),
                                 from => Container<TypeHierarchyItem>.From(from)
                             )
                         )
@@ -158,9 +158,9 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document
                    .AddHandler(
                         "typeHierarchy/supertypes",
                         new JsonRpcHandlerFactory(
-                            a => new LanguageProtocolDelegatingHandlers.PartialResultsCapability<TypeHierarchySupertypesParams, Container<TypeHierarchyItem>, TypeHierarchyItem, TypeHierarchyCapability>(
+                            services => new LanguageProtocolDelegatingHandlers.PartialResultsCapability<TypeHierarchySupertypesParams, Container<TypeHierarchyItem>, TypeHierarchyItem, TypeHierarchyCapability>(
                                 PartialAdapter<TypeHierarchyCapability>.Adapt(handler),
-                                a.GetService<IProgressManager>(),
+                                services.GetService<IProgressManager>(),
                                 from => Container<TypeHierarchyItem>.From(from)
                             )
                         )

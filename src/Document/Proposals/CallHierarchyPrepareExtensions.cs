@@ -87,12 +87,12 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document.Proposals
             return registry.AddHandler(
                 "textDocument/prepareCallHierarchy",
                 new JsonRpcHandlerFactory(
-                    _ => new LanguageProtocolDelegatingHandlers.PartialResults<
+                    services => new LanguageProtocolDelegatingHandlers.PartialResults<
                         CallHierarchyPrepareParams, Container<CallHierarchyItem>, CallHierarchyItem,
                         CallHierarchyRegistrationOptions>(
                         handler,
                         registrationOptions,
-                        _.GetService<IProgressManager>(),
+                        services.GetService<IProgressManager>(),
                         values => new Container<CallHierarchyItem>(values)
                     )
                 )
@@ -120,12 +120,12 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document.Proposals
             return registry.AddHandler(
                 "textDocument/prepareCallHierarchy",
                 new JsonRpcHandlerFactory(
-                    _ => new LanguageProtocolDelegatingHandlers.PartialResults<
+                    services => new LanguageProtocolDelegatingHandlers.PartialResults<
                         CallHierarchyPrepareParams, Container<CallHierarchyItem>, CallHierarchyItem,
                         CallHierarchyRegistrationOptions>(
                         handler,
                         registrationOptions,
-                        _.GetService<IProgressManager>(),
+                        services.GetService<IProgressManager>(),
                         values => new Container<CallHierarchyItem>(values)
                     )
                 )
@@ -153,12 +153,12 @@ namespace OmniSharp.Extensions.LanguageServer.Protocol.Document.Proposals
             return registry.AddHandler(
                 "textDocument/prepareCallHierarchy",
                 new JsonRpcHandlerFactory(
-                    _ => new LanguageProtocolDelegatingHandlers.PartialResults<
+                    services => new LanguageProtocolDelegatingHandlers.PartialResults<
                         CallHierarchyPrepareParams, Container<CallHierarchyItem>, CallHierarchyItem, CallHierarchyCapability,
                         CallHierarchyRegistrationOptions>(
                         handler,
                         registrationOptions,
-                        _.GetService<IProgressManager>(),
+                        services.GetService<IProgressManager>(),
                         values => new Container<CallHierarchyItem>(values)
                     )
                 )
